@@ -1,0 +1,7 @@
+public enum DrinkColour
+{
+    None,
+    Red,
+    Green,
+    Blue
+}

@@ -1,0 +1,5 @@
+public enum GlassType
+{
+    Tall,
+    Short
+}

@@ -1,0 +1,7 @@
+public enum RequestState
+{
+    Can_Start,
+    In_Progress,
+    Can_Finish,
+    Finished
+}
