@@ -30,6 +30,12 @@ public class FillDrink : MonoBehaviour
         }
     }
 
+    // Called by the submit button on the glass being served.
+    public void SubmitDrink()
+    {
+        GameEventsManager.instance.requestEvents.CheckDrink(bottom, middle, top, glassType, fillLevel);
+    }
+
     public void ClearDrink()
     {
         bottom = DrinkColour.None;

@@ -41,6 +41,10 @@ public class RequestPoint : MonoBehaviour
         if (request.info.id.Equals(requestId)) 
         {
             currentRequestState = request.state;
+            if (currentRequestState.Equals(RequestState.In_Progress)) 
+            {
+                GameEventsManager.instance.requestEvents.ShowDrinkRequirements();
+            }
             if (currentRequestState.Equals(RequestState.Can_Finish)) 
             {
                 GameEventsManager.instance.requestEvents.FinishRequest(requestId, visitorname);
