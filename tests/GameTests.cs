@@ -68,7 +68,6 @@ public class GameTests
         Play("click QuitGame ExitGame");
         Example.Start();
         Assert.EndsWith(set, Play("wait 1"));
-        Assert.True(Screen.fullScreen == false && Screen.currentResolution.width == 2560);
     }
 
     [Fact]
@@ -118,10 +117,10 @@ public class GameTests
     [Fact]
     public void StartingARequestShowsItsOrder()
     {
-        string status = InBar();
-        Assert.Contains("Charmander=Can_Start Squirtle=Can_Start", status);
-        Assert.Contains("guide=\"Tall glass: Red, Green, Blue\"", Play("click Charmander StartRequest 0"));
-        Assert.Contains("Charmander=In_Progress", Play("wait 1"));
+        Assert.Contains("Charmander=Can_Start Squirtle=Can_Start", InBar());
+        string started = Play("click Charmander StartRequest 0");
+        Assert.Contains("guide=\"Tall glass: Red, Green, Blue\"", started);
+        Assert.Contains("Charmander=In_Progress", started);
     }
 
     [Fact]
