@@ -32,6 +32,7 @@ public static class Example
         {
             AddRequest("ThreeColours", GlassType.Tall, DrinkColour.Red, DrinkColour.Green, DrinkColour.Blue),
             AddRequest("AnyLayers", GlassType.Short, DrinkColour.None, DrinkColour.None, DrinkColour.None),
+            AddRequest("AllBlue", GlassType.Short, DrinkColour.Blue, DrinkColour.Blue, DrinkColour.Blue),
         };
         Host.Load("HomeMenu");
     }
@@ -150,8 +151,8 @@ public static class Example
         camera.AddComponent<MoveCamera>();
 
         Host.SetField(new GameObject("RequestManager").AddComponent<RequestManager>(), "submitbutton", new GameObject("SubmitButton"));
-        AddVisitor("Charmander", requests[0], "A red, green and blue layered drink in a tall glass, please.", "Thank you!");
-        AddVisitor("Squirtle", requests[1], "Any three drinks in a short glass, please.", "Thanks, that hits the spot!");
+        AddVisitor("Charmander", new[] { requests[0], requests[2] }, "A red, green and blue layered drink in a tall glass, please.", "Thank you!");
+        AddVisitor("Squirtle", new[] { requests[1] }, "Any three drinks in a short glass, please.", "Thanks, that hits the spot!");
 
         GameObject guide = new GameObject("DrinkGuide") { tag = "RequestGuide" };
         Host.SetField(guide.AddComponent<DrinkGuideSetup>(), "guideText", guide.AddComponent<TextMeshProUGUI>());
@@ -182,11 +183,11 @@ public static class Example
         new GameObject("DataPersistenceManager").AddComponent<DataPersistenceManager>();
     }
 
-    private static void AddVisitor(string name, RequestInfoSO request, string requestLine, string finishLine)
+    private static void AddVisitor(string name, RequestInfoSO[] pointRequests, string requestLine, string finishLine)
     {
         GameObject visitor = new GameObject(name) { tag = "Visitor" };
         RequestPoint point = visitor.AddComponent<RequestPoint>();
-        Host.SetField(point, "requestInfoForPoints", new[] { request });
+        Host.SetField(point, "requestInfoForPoints", pointRequests);
         point.visitorname = name;
         DialogueTrigger trigger = visitor.AddComponent<DialogueTrigger>();
         Host.SetField(trigger, "requestLines", new[] { requestLine, "Use the drink guide." });

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 public class RequestPoint : MonoBehaviour
@@ -7,6 +8,7 @@ public class RequestPoint : MonoBehaviour
     public string requestId;
     public RequestState currentRequestState;
 	[SerializeField] public string visitorname;
+    private Dictionary<string, RequestState> requestStates = new Dictionary<string, RequestState>();
 
     private void Awake()
     {
@@ -26,8 +28,10 @@ public class RequestPoint : MonoBehaviour
     public void StartRequest(int questNumber)
     {
 
-        // Switches which request this point tracks; questNumber must be within the array.
+        // Switches which request this point tracks, with that request's last known state;
+        // questNumber must be within the array.
         requestId = requestInfoForPoints[questNumber].id;
+        requestStates.TryGetValue(requestId, out currentRequestState);
 
         // Only starts when the tracked state is Can_Start, so repeated calls never start a request
         // twice.
@@ -38,6 +42,7 @@ public class RequestPoint : MonoBehaviour
     }
     private void RequestStateChange(Request request)
     {
+        requestStates[request.info.id] = request.state;
         if (request.info.id.Equals(requestId)) 
         {
             currentRequestState = request.state;

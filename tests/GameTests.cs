@@ -131,6 +131,7 @@ public class GameTests
         Assert.Contains("Charmander=Finished", served);
         Assert.Contains("submit=False", served);
         Assert.Equal(20, Host.Find("Red").transform.position.x);
+        Assert.Contains("guide=\"Short glass: Blue, Blue, Blue\"", Play("click Charmander StartRequest 1"));
     }
 
     [Theory]
