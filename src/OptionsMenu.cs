@@ -41,11 +41,10 @@ public class OptionsMenu : MonoBehaviour, IDataPersistence
         resolutionDropdown.value = resolutionIndex;
         resolutionDropdown.RefreshShownValue();
 
-        float sliderValue = volume;
-        volumeSlider.value = sliderValue;
+        volumeSlider.value = volume;
         // The slider value goes straight to the mixer parameter, so the slider range is in the
         // mixer's units.
-        SetVolume(sliderValue);
+        SetVolume(volume);
 
         // Fullscreen is stored as an int, 1 for on and anything else for off.
         bool isFullScreenBool = (isFullScreen == 1);
